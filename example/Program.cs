@@ -16,7 +16,7 @@ public static class Program
     public static MainGame mainGame;
     public static GameboardHolder gameboardHolder;
     public static GameObject camera;
-    static TMP_Text counterText, timerText;
+    public static TMP_Text counterText, timerText;
     static BigStartImageHelper startImage;
     static StartCubeHelper startCube;
     static StartGameButton startGameButton;
