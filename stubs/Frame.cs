@@ -43,21 +43,14 @@ namespace UnityEngine
         public static void Run(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            foreach (GameObject gameObject in GameObject.scene.ToList())
+            foreach (MonoBehaviour behaviour in GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
             {
-                foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>())
+                if (!behaviour.started)
                 {
-                    if (!gameObject.activeSelf)
-                    {
-                        break;
-                    }
-                    if (!behaviour.started)
-                    {
-                        behaviour.started = true;
-                        Call(behaviour, "Start");
-                    }
-                    Call(behaviour, "Update");
+                    behaviour.started = true;
+                    Call(behaviour, "Start");
                 }
+                Call(behaviour, "Update");
             }
             Input.Release();
         }
