@@ -14,7 +14,6 @@ namespace UnityEngine
         {
             GameObject clone = new GameObject(original.name + "(Clone)");
             clone.transform.position = position;
-            clone.SetActive(original.activeSelf);
             foreach (Component component in original.components)
             {
                 Component copy = (Component)component.MemberwiseClone();
@@ -132,7 +131,7 @@ namespace UnityEngine
         public static Quaternion identity => new Quaternion();
     }
 
-    public enum Space { World, Self }
+    public enum Space { World }
 
     public enum KeyCode { UpArrow, DownArrow, LeftArrow, RightArrow }
 
