@@ -257,12 +257,22 @@ public class GameboardHolder : MonoBehaviour
         {
             string[] startRow = startBoards[levelNumber][y].Split(' ');
             string[] solutionRow = solutionBoards[levelNumber][y].Split(' ');
-            gameBoard[y] = Array.ConvertAll(startRow, cell => Array.Find(colors, c => c.shortName == cell[0]));
-            gameBoardShapes[y] = Array.ConvertAll(startRow, cell => Array.Find(shapes, s => s.shortName == cell[1]));
-            solutionBoard[y] = Array.ConvertAll(solutionRow, cell => Array.Find(colors, c => c.shortName == cell[0]));
-            solutionBoardShapes[y] = Array.ConvertAll(solutionRow, cell => Array.Find(shapes, s => s.shortName == cell[1]));
+            gameBoard[y] = Array.ConvertAll(startRow, getColor);
+            gameBoardShapes[y] = Array.ConvertAll(startRow, getShape);
+            solutionBoard[y] = Array.ConvertAll(solutionRow, getColor);
+            solutionBoardShapes[y] = Array.ConvertAll(solutionRow, getShape);
         }
         newGameBoard.Clear();
+    }
+
+    private ColorSO getColor(string cell)
+    {
+        return Array.Find(colors, color => color.shortName == cell[0]);
+    }
+
+    private ShapeSO getShape(string cell)
+    {
+        return Array.Find(shapes, shape => shape.shortName == cell[1]);
     }
 
     public int getBoardNumber()
