@@ -457,6 +457,7 @@ public class MainGame : MonoBehaviour
         {
             Destroy(allGameObjects[i]);
         }
+        allGameObjects.Clear();
     }
 
     // Update is called once per frame
