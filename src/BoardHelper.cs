@@ -90,31 +90,31 @@ public class BoardHelper
     
     public Position GetBelowBrick(GameboardHolder gameboardHolder)
     {
-        Position prevBrixToMove = new Position();
+        Position belowBrickToMove = new Position();
         getFreeGrid(gameboardHolder);
-        prevBrixToMove.x = newXGrid;
-        prevBrixToMove.y = newYGrid - 1;
-        return prevBrixToMove;
+        belowBrickToMove.x = newXGrid;
+        belowBrickToMove.y = newYGrid - 1;
+        return belowBrickToMove;
         
     }
     
     public Position GetRightBrick(GameboardHolder gameboardHolder)
     {
-        Position nextBrixToMove = new Position();
+        Position rightBrickToMove = new Position();
         getFreeGrid(gameboardHolder);
-        nextBrixToMove.x = newXGrid+1;
-        nextBrixToMove.y = newYGrid;
-        return nextBrixToMove;
+        rightBrickToMove.x = newXGrid+1;
+        rightBrickToMove.y = newYGrid;
+        return rightBrickToMove;
         
     }
     
     public Position GetLeftBrick(GameboardHolder gameboardHolder)
     {
-        Position nextBrixToMove = new Position();
+        Position leftBrickToMove = new Position();
         getFreeGrid(gameboardHolder);
-        nextBrixToMove.x = newXGrid-1;
-        nextBrixToMove.y = newYGrid;
-        return nextBrixToMove;
+        leftBrickToMove.x = newXGrid-1;
+        leftBrickToMove.y = newYGrid;
+        return leftBrickToMove;
         
     }
 
