@@ -323,24 +323,24 @@ public class MainGame : MonoBehaviour
         // The solution board is drawn at half spacing (0.5) and shifted right by 5 plus a
         // size-dependent margin.
         solutionOffset = 5f;
-        float solutionBoardOffset1 = 1.5f;
-        float solutionBoardOffset2 = 1.5f;
+        float solutionBoardOffsetX = 1.5f;
+        float solutionBoardOffsetZ = 1.5f;
 
         //offset the solution board more easier to be able to see it
         if (boardSize > 6)
         {
-            solutionBoardOffset1 = 3f;
-            solutionBoardOffset2 = 2.5f;
+            solutionBoardOffsetX = 3f;
+            solutionBoardOffsetZ = 2.5f;
         }
         if (boardSize > 7)
         {
-            solutionBoardOffset1 = 6f;
-            solutionBoardOffset2 = 3.5f;
+            solutionBoardOffsetX = 6f;
+            solutionBoardOffsetZ = 3.5f;
         }
         if (boardSize > 10)
         {
-            solutionBoardOffset1 = 10f;
-            solutionBoardOffset2 = 4.5f;
+            solutionBoardOffsetX = 10f;
+            solutionBoardOffsetZ = 4.5f;
         }
 
         GameObject holder;
@@ -350,8 +350,8 @@ public class MainGame : MonoBehaviour
             for (int x = 0; x < boardSize; x++)
             {
                 // Example: size 5, x = 3, xOffset 0 gives 1.5 + 0 + 1.5 + 5 = 8.
-                location.x = (0.5f * x) + xOffset + solutionBoardOffset1 + solutionOffset;
-                location.z = (0.5f * y) + solutionBoardOffset2 + zOffset + 0.8f;
+                location.x = (0.5f * x) + xOffset + solutionBoardOffsetX + solutionOffset;
+                location.z = (0.5f * y) + solutionBoardOffsetZ + zOffset + 0.8f;
                 location.y = 0.5f + yOffset;
 
                 holder = Instantiate(solutionHolderPrefab, location, Quaternion.identity);
@@ -365,8 +365,8 @@ public class MainGame : MonoBehaviour
         {
             for (int x = 0; x < boardSize; x++)
             {
-                location.x = (0.5f * x) + xOffset + solutionBoardOffset1 + solutionOffset;
-                location.z = (0.5f * y) + solutionBoardOffset2 + zOffset + 0.8f;
+                location.x = (0.5f * x) + xOffset + solutionBoardOffsetX + solutionOffset;
+                location.z = (0.5f * y) + solutionBoardOffsetZ + zOffset + 0.8f;
                 location.y = 0.6f + yOffset;
 
                 //determine shape of brick
