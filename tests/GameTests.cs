@@ -5,16 +5,16 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job: each loads the example's scene, runs its first frame and acts as the player
+/// Each test loads the example's scene, runs its first frame and acts as the player
 /// would, through the example's commands; sounds and the game's log are read from the console.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     static readonly string[] Level0 = { "YQ -- BS", "BT GC RQ", "BC RC GH" };
 
     readonly string firstFrame;
 
-    public JobTests()
+    public GameTests()
     {
         firstFrame = Output(() =>
         {
